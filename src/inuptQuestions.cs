@@ -18,7 +18,6 @@ public class inuptQuestions : MonoBehaviour
     void Start()
     {
         index = 0;
-        changeQuestion(0);
         
         for(int i = 0; i < 8; i++)
         {
@@ -34,6 +33,7 @@ public class inuptQuestions : MonoBehaviour
             manager.teamNames.SetValue("Team Four", 3);
             addQuestion();
         }
+        changeQuestion(0);
     }
 
 
