@@ -57,14 +57,19 @@ public static class Host
                 }
                 break;
             case "show":
-                Engine.Frame();
-                Show();
-                return;
+                break;
             default:
                 Console.WriteLine("commands: press KEY, type NAME TEXT, click NAME, wait SECONDS, show");
                 break;
         }
-        Engine.Frame();
+        // A scene that this command loads gets its first frame before the next command.
+        while(Engine.Frame())
+        {
+        }
+        if(words[0] == "show")
+        {
+            Show();
+        }
     }
 
     static void Show()

@@ -47,7 +47,8 @@ namespace UnityEngine
             pressed.Add(key);
         }
 
-        public static void Frame()
+        // Runs one frame; true when it ended by loading a scene, which starts in the next frame.
+        public static bool Frame()
         {
             Input.up = Input.down;
             Input.down = pressed;
@@ -72,7 +73,9 @@ namespace UnityEngine
                 int index = pendingScene;
                 pendingScene = -1;
                 Load(index);
+                return true;
             }
+            return false;
         }
 
         internal static void Remove(GameObject removed)
