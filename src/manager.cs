@@ -32,6 +32,7 @@ public class manager : MonoBehaviour
         if(GameObject.FindGameObjectsWithTag("GameManager").Length > 1)
         {
             Destroy(this.gameObject);
+            return;
         }
         DontDestroyOnLoad(this.gameObject);
         // Questions are loaded when the manager first wakes.

@@ -203,7 +203,7 @@ public class JobTests : IDisposable
     [Fact]
     public void QuestionKeysMoveAndBackReturnsToTheEditor()
     {
-        Run("type answer1 Apple", "type value1 40", "click add", "type answer1 Dog", "type value1 50", "click play", "press RightArrow");
+        Run("type answer1 Apple", "type value1 40", "click save", "click add", "type answer1 Dog", "type value1 50", "click play", "press RightArrow");
         Assert.Equal("Dog", Show()["answer1"]);
         Run("press LeftArrow");
         Assert.Equal("Q1", Show()["Q"]);
