@@ -30,6 +30,11 @@ public class AddX : MonoBehaviour
             // No lower bound is enforced, so the count and the animator float can go below zero.
             Xs--;
             animator.SetFloat("Xs", Xs);            
+            // Taking away the fourth strike lets revealed answers count again.
+            if(Xs == 3)
+            {
+                pointManager.countPts = true;
+            }
         }
     }
 

@@ -44,8 +44,11 @@ public class addTeamPoints : MonoBehaviour
             pm.board.updatingPoints = true;
             pm.board.pointDiff = 0;
         }
-        // Writes the shown value back every frame, so the score survives scene reloads on the
-        // persistent manager.
-        manager.teamPoints[teamIndex] = displayedPoints;
+        // A team writes its shown value back every frame, so the score survives scene reloads on
+        // the persistent manager; the shared board has no saved score.
+        if(isATeam)
+        {
+            manager.teamPoints[teamIndex] = displayedPoints;
+        }
     }
 }

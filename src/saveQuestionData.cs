@@ -104,17 +104,26 @@ public class saveQuestionData : MonoBehaviour
         writer = new StreamWriter(csvPath, true);
         for(int i = 0; i < manager.Questions.Count; i++)
         {
-            tempString = manager.Questions[i].questionText;
+            tempString = csvField(manager.Questions[i].questionText);
             for(int j = 0; j < manager.Questions[i].answers.Length; j++)
             {
-                // Fields are joined with bare commas and no quoting, so a comma inside any text
-                // adds a column.
                 tempString += ",";
-                tempString += manager.Questions[i].answers[j];
+                tempString += csvField(manager.Questions[i].answers[j]);
             }
             writer.WriteLine(tempString);
         }
 
         writer.Close();
+    }
+
+    // A text holding a comma, quote or line break is quoted, with its quotes doubled, so it stays
+    // in one cell.
+    private string csvField(string text)
+    {
+        if(text != null && text.IndexOfAny(new char[] { ',', '"', '\n', '\r' }) >= 0)
+        {
+            return "\"" + text.Replace("\"", "\"\"") + "\"";
+        }
+        return text;
     }
 }
