@@ -64,7 +64,7 @@ public class inuptQuestions : MonoBehaviour
         questionIndicator.text = "Question " + (index+1).ToString() + "/" + manager.Questions.Count.ToString();
         lastSaved += Time.deltaTime;
         // Under a minute shows seconds; after that, rounded minutes, for example 150 seconds shows
-        // "2 min.".
+        // "3 min.".
         if(lastSaved < 60)
         {
             saveText.text = "(Last Saved " + lastSaved.ToString("0") + " sec. ago)";
